@@ -18,7 +18,7 @@ public struct Vector2 {
 public struct Vector3 {
 	public float x, y;
 	public Vector3(float x, float y) { this.x = x; this.y = y; }
-	public float this[int i] { get { return i == 0 ? x : y; } }
+	internal float this[int i] { get { return i == 0 ? x : y; } }
 	public Vector3 normalized { get { return (Vector2)this * (1 / Distance(this, new Vector3())); } }
 	public static float Distance(Vector3 a, Vector3 b) { return float.Hypot(a.x - b.x, a.y - b.y); }
 }
